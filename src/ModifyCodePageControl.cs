@@ -170,6 +170,15 @@ namespace GartaNix
 
         // and userinterface things
 
+        private void AddRow(string filename, uint codePage)
+        {
+            // uint.MaxValue marks a map that is not localized
+            if (codePage == uint.MaxValue)
+                dataGridView1.Rows.Add(filename, "Not localized");
+            else
+                dataGridView1.Rows.Add(filename, codePage.ToString());
+        }
+
         private void Read_Click(object sender, EventArgs e)
         {
             // we need to read the codepage
