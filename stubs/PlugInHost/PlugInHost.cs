@@ -7,7 +7,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using OSIsoft.PBSupportToolInterfaces;
 
-namespace PlugInHost
+namespace Host
 {
 	public class PlugInHost : Form, IHost
 	{
@@ -31,22 +31,11 @@ namespace PlugInHost
 		/// and implements IPlugInCtrl.</summary>
 		static IPlugInCtrl FindPlugIn()
 		{
-			string folder = Path.GetDirectoryName(typeof(PlugInHost).Assembly.Location);
+			string folder = AppDomain.CurrentDomain.BaseDirectory;
 			foreach (string dll in Directory.GetFiles(folder, "*.dll"))
-			{
-				Type[] types;
-				try
-				{
-					types = Assembly.LoadFrom(dll).GetExportedTypes();
-				}
-				catch (Exception)
-				{
-					continue; // not an assembly this runtime can load
-				}
-				foreach (Type type in types)
+				foreach (Type type in Assembly.LoadFrom(dll).GetExportedTypes())
 					if (type.IsDefined(typeof(IsPlugInAttribute), false) && typeof(IPlugInCtrl).IsAssignableFrom(type))
 						return (IPlugInCtrl)Activator.CreateInstance(type);
-			}
 			throw new InvalidOperationException("No plug-in in " + folder);
 		}
 
