@@ -193,10 +193,12 @@ namespace GartaNix
             dataGridView1.Rows.Clear();
             // This relies on the combo text starting with "0x" and four hex digits, as built in
             // the constructor. For example, "0x04E4 (1252) ..." gives "04E4", which parses to
-            // 1252.
-            String valuestring = this.comboBox1.Text.Substring(2, 4);
+            // 1252. Text that is shorter or not hex, typed by hand or left empty when 1252 was
+            // not offered, starts no pass.
+            String valuestring = this.comboBox1.Text.Length < 6 ? "" : this.comboBox1.Text.Substring(2, 4);
 
-            m_nNewCodepage = int.Parse(valuestring, System.Globalization.NumberStyles.HexNumber);
+            if (!int.TryParse(valuestring, System.Globalization.NumberStyles.HexNumber, null, out m_nNewCodepage))
+                return;
             m_host.Start(PBSupportToolTypes.IterationSupport.PBWantsDisplays);
             // A second pass with -1 re-reads every file, so the grid shows the stored result
             // instead of the value that was requested.

@@ -98,6 +98,13 @@ namespace ModifyCodePage.Tests
 		{
 			ModifyCodePageControl plugIn = Start("a.pdi", "1252\n", "b.pdi", "\n", "c.piw", Book);
 			ComboBox combo = plugIn.getComboBox();
+			// Text typed by hand that is too short or not hex writes nothing and leaves the host running.
+			foreach (string text in new[] { "", "0xZZZZ" })
+			{
+				combo.Text = text;
+				((Button)plugIn.Controls["Modify"]).PerformClick();
+				Assert.Equal(Book, Content("c.piw"));
+			}
 			combo.SelectedItem = combo.Items.Cast<string>().First(item => item.StartsWith("0x04E3 (1251) "));
 			((Button)plugIn.Controls["Modify"]).PerformClick();
 			Assert.Equal(new[] { "a.pdi=1251", "b.pdi=1251", "c.piw=1251",
