@@ -1,4 +1,4 @@
-// One test a job, through the stand-in host as the program joins it. Windows Forms needs a display:
+// Tests through the stand-in host as the program joins the plug-in. Windows Forms needs a display:
 // run under xvfb-run.
 using System;
 using System.IO;
@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ModifyCodePage.Tests
 {
-	public class JobTests : IDisposable
+	public class ModifyCodePageControlTests : IDisposable
 	{
 		readonly string m_folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 		PlugInHost m_host;
@@ -48,7 +48,7 @@ namespace ModifyCodePage.Tests
 		const string Book = "932\nPD,Overview,1252\nPD,Detail,\nOther,notes.txt,\n";
 
 		[Fact]
-		public void J1_HostFindsCreatesAndShowsThePlugIn()
+		public void HostFindsCreatesAndShowsThePlugIn()
 		{
 			ModifyCodePageControl plugIn = Start("a.pdi", "1252\n");
 			Assert.Equal("Tools - Modify CodePage", m_host.Text);
@@ -57,7 +57,7 @@ namespace ModifyCodePage.Tests
 		}
 
 		[Fact]
-		public void J2_ReadAndModifyAreEnabledOnlyWhenTheHostHandsFiles()
+		public void ReadAndModifyAreEnabledOnlyWhenTheHostHandsFiles()
 		{
 			Control plugIn = Start("a.pdi", "1252\n");
 			Assert.True(plugIn.Controls["Read"].Enabled && plugIn.Controls["Modify"].Enabled);
@@ -67,7 +67,7 @@ namespace ModifyCodePage.Tests
 		}
 
 		[Fact]
-		public void J3_ComboListsCodePagesBelow1999With1252Preselected()
+		public void ComboListsCodePagesBelow1999With1252Preselected()
 		{
 			ComboBox combo = Start("a.pdi", "1252\n").getComboBox();
 			Assert.NotEmpty(combo.Items);
@@ -83,7 +83,7 @@ namespace ModifyCodePage.Tests
 		}
 
 		[Fact]
-		public void J4_ReadListsEachMapAndEachDisplayEntryWithoutWriting()
+		public void ReadListsEachMapAndEachDisplayEntryWithoutWriting()
 		{
 			Control plugIn = Start("a.pdi", "1252\n", "b.pdi", "\n", "c.piw", Book);
 			((Button)plugIn.Controls["Read"]).PerformClick();
@@ -94,7 +94,7 @@ namespace ModifyCodePage.Tests
 		}
 
 		[Fact]
-		public void J5_ModifyBacksUpThenWritesTheChosenCodePageIntoEveryMap()
+		public void ModifyBacksUpThenWritesTheChosenCodePageIntoEveryMap()
 		{
 			ModifyCodePageControl plugIn = Start("a.pdi", "1252\n", "b.pdi", "\n", "c.piw", Book);
 			ComboBox combo = plugIn.getComboBox();
